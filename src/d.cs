@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty type.
+/// </summary>
+class d {
+}
