@@ -24,7 +24,7 @@ public class antiair_Nong_script : MonoBehaviour
 		if (TenLuaObject)
 		{
 			targetDir = -TenLuaObject.transform.position + transform.position;
-			forward = new Vector3(TenLuaObject.transform.position.x, 0, TenLuaObject.transform.position.z);
+			forward = new Vector3(targetDir.x, 0, targetDir.z);
 			angle = Vector3.Angle(forward, targetDir);
 			// Folds the angle into 0–90 degrees, so 120 is treated as 60.
 			if (angle > 90f) 
