@@ -46,9 +46,10 @@ namespace UnityEngine {
 				Destroy(t.gameObject);
 		}
 
+		// The live objects of active GameObjects and their components.
 		public static T[] FindObjectsOfType<T>() where T : Object {
 			List<T> l = new List<T>();
-			foreach (GameObject g in GameObject.live) {
+			foreach (GameObject g in GameObject.live.FindAll(g => g.activeSelf)) {
 				if (g is T) l.Add(g as T);
 				foreach (Component k in g.components)
 					if (k is T) l.Add(k as T);
