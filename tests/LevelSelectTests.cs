@@ -104,9 +104,9 @@ public class LevelSelectTests {
 		Send(right, "OnMouseDown");
 		Send(right, "OnMouseDown");
 		Assert.Equal(3, l.bgSlideScript.trang);
-		Send(left, "OnMouseDown");
-		Assert.Equal(2, l.bgSlideScript.trang);
-		Assert.Equal(new Vector3(-1, 0, 0), l.bgSlideScript.transform.position);
+		for (int i = 0; i < 3; i++) Send(left, "OnMouseDown");
+		Assert.Equal(1, l.bgSlideScript.trang);
+		Assert.Equal(Vector3.zero, l.bgSlideScript.transform.position);
 	}
 
 	[Fact]

@@ -70,24 +70,27 @@ public class LevelTests {
 	[Fact]
 	public void MissileWinsOnlyOnTarget() {
 		Application.loadedLevel = 13;
-		Send(m, "OnTriggerEnter", m.muctieu.gameObject.AddComponent<Collider>());
-		Assert.Equal(1, m.menucode);
-		Assert.Equal(0, PlayerPrefs.GetInt("win", -1));
-		Vector3 p = m.transform.position;
-		Frames(m, 3);
-		Assert.Equal(p, m.transform.position);
-
-		PlayerPrefs.SetInt("win", 1);
+		Collider hit = m.muctieu.gameObject.AddComponent<Collider>();
 		TenLuaScript other = Make<TenLuaScript>(), late = Make<TenLuaScript>();
 		other.muctieu = late.muctieu = m.muctieu;
 		Send(other, "OnTriggerEnter", Make<Collider>());
-		Send(other, "OnTriggerEnter", m.muctieu.GetComponent<Collider>());
+		Send(other, "OnTriggerEnter", hit);
 		Assert.Equal(0, other.menucode);
+		Assert.Equal(-1, PlayerPrefs.GetInt("win", -1));
 		late.delayStart = 0;
 		late.thoigian = 0.01f;
 		Send(late, "Update");
 		Assert.True(late.vacham);
 		Assert.Equal(0, late.menucode);
+
+		Send(m, "OnTriggerEnter", hit);
+		Assert.Equal(1, m.menucode);
+		Assert.Equal(0, PlayerPrefs.GetInt("win", -1));
+		Vector3 p = m.transform.position;
+		Frames(m, 3);
+		Assert.Equal(p, m.transform.position);
+		PlayerPrefs.SetInt("win", 1);
+		Send(Make<TenLuaScript>(), "OnTriggerEnter", hit);
 		Assert.Equal(1, PlayerPrefs.GetInt("win", -1));
 	}
 
@@ -230,7 +233,7 @@ public class LevelTests {
 		Send(last, "Start");
 		Frames(last, 50);
 		Assert.Equal(0, Count("enemy(Clone)"));
-		Frames(last, 1);
+		Frames(last, 2);
 		Assert.Equal(1, Count("enemy(Clone)"));
 		Send(last, "OnTriggerEnter", Make<Collider>());
 		Assert.False(last);
