@@ -80,8 +80,6 @@ namespace UnityEngine {
 		internal Component Attach(Component k) {
 			k.gameObject = this;
 			components.Add(k);
-			if (k is Transform)
-				((Transform)k).children = new List<Transform>();
 			return k;
 		}
 
