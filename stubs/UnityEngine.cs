@@ -90,8 +90,10 @@ namespace UnityEngine {
 		// Calls the method of that name, of any visibility, on each MonoBehaviour of an active object.
 		public void SendMessage(string methodName, object value = null) {
 			foreach (Component k in components.ToArray()) {
+				if (!(k is MonoBehaviour) || !this || !activeSelf || !k)
+					continue;
 				MethodInfo m = k.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (k is MonoBehaviour && m != null && this && activeSelf && k)
+				if (m != null)
 					m.Invoke(k, m.GetParameters().Length == 0 ? null : new object[] { value });
 			}
 		}
