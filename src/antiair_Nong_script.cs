@@ -29,7 +29,7 @@ public class antiair_Nong_script : MonoBehaviour
 			// Folds the angle into 0–90 degrees, so 120 is treated as 60.
 			if (angle > 90f) 
 			{
-				angle=(float)(180d-angle);
+				angle=180f-angle;
 			}
 			Debug.Log(angle);
 			// Outside GocDung both barrel and base keep their last facing.
