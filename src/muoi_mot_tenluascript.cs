@@ -19,7 +19,7 @@ public class muoi_mot_tenluascript : MonoBehaviour {
 	void Start () {
 	if(!player)
 	{
-		player=(GameObject.Find("FirePoint")).transform;
+		player=GameObject.Find("FirePoint").transform;
 	}
 		if(!x)
 		{
