@@ -4,7 +4,7 @@ public class truckscript : MonoBehaviour {
 	public float speed =7;
 	public bool deactiveTranh;
 	public GameObject tenlua;
-	bool x = false;
+	bool daTranh = false;
 	public TenLuaScript scrpt ;
 	public bool daoChieu;
 	// Use this for initialization
@@ -25,12 +25,12 @@ public class truckscript : MonoBehaviour {
 		
 		// The animation fires once on entering the range 0 to 200. It re-arms only after the
 		// distance goes back above 200.
-		if (0 < scrpt.khoangcachdenmuctieu&& scrpt.khoangcachdenmuctieu < 200 && !x) {
+		if (0 < scrpt.khoangcachdenmuctieu&& scrpt.khoangcachdenmuctieu < 200 && !daTranh) {
 				playTranh();
-				x = true;
+				daTranh = true;
 			}
-		if (x && scrpt.khoangcachdenmuctieu > 200) {
-				x = false;
+		if (daTranh && scrpt.khoangcachdenmuctieu > 200) {
+				daTranh = false;
 		}
 		}
 	}
