@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CompletionRateScript : MonoBehaviour {
 	 void Start () {
-		int begin = 0;
+		int rate = 0;
 
 		int[] level = new int[9];
 		level[0] = PlayerPrefs.GetInt ("1_1",0);
@@ -19,20 +19,20 @@ public class CompletionRateScript : MonoBehaviour {
 			{
 				// Any nonzero value other than 1 or 2, negatives included, counts as the top tier.
 				if (level[i] == 1)
-					begin = begin + 7;
+					rate = rate + 7;
 				else if (level[i] == 2)
-					begin = begin + 9;
+					rate = rate + 9;
 				else {
 					// The extra point on the last level lets nine levels at the top value total
 					// exactly 100 (9 x 11 + 1).
 					if (i == 8)
-						begin = begin + 1 ;
-					begin = begin + 11;
+						rate = rate + 1 ;
+					rate = rate + 11;
 				}
 			}
 		}
 		if (Screen.width > 800f)
 			guiText.fontSize = guiText.fontSize + 20;
-		guiText.text = "COMPLETION RATE " + begin + "%";
+		guiText.text = "COMPLETION RATE " + rate + "%";
 	}
 }
