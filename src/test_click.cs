@@ -7,6 +7,6 @@ public class test_click : MonoBehaviour {
 	public Transform prefab;
 	void OnMouseDown()
 	{
-		Instantiate(prefab, transform.position, transform.rotation);
+		Instantiate(prefab);
 	}
 }

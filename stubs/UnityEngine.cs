@@ -11,6 +11,11 @@ namespace UnityEngine {
 
 		public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
 
+		public static T Instantiate<T>(T original) where T : Object {
+			Transform t = Owner(original).transform;
+			return Instantiate(original, t.position, t.rotation);
+		}
+
 		// A copy of the original's GameObject with copies of its components, at the root.
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			GameObject g = Owner(original), c = new GameObject(g.name + "(Clone)");

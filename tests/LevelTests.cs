@@ -310,10 +310,9 @@ public class LevelTests {
 		test_click c = Make<test_click>();
 		c.prefab = new GameObject("shell").transform;
 		c.prefab.position = new Vector3(1, 2, 3);
-		c.transform.position = new Vector3(4, 5, 6);
 		Send(c, "OnMouseDown");
 		Send(c, "OnMouseDown");
 		Assert.Equal(2, Count("shell(Clone)"));
-		Assert.Equal(c.transform.position, GameObject.Find("shell(Clone)").transform.position);
+		Assert.Equal(c.prefab.position, GameObject.Find("shell(Clone)").transform.position);
 	}
 }
