@@ -6,8 +6,7 @@ public class selectClick : MonoBehaviour {
 	void Start () {
 		// A "win" value of 0 triggers a single jump to scene 14. After that, "win" is set to 1 so
 		// it never repeats.
-		int win = PlayerPrefs.GetInt ("win", -1);
-		if (win == 0) {
+		if (PlayerPrefs.GetInt ("win", -1) == 0) {
 			PlayerPrefs.SetInt ("win", 1);
 			Application.LoadLevel(14);
 		}
